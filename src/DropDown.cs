@@ -106,8 +106,6 @@ public class DropDown : MonoBehaviour
         if(PlayerPrefs.GetInt("VolumeMusiqueSettingTouch") == 1)
         {
             SliderValueMusicVolume.GetComponentInChildren<Text>().text = "" + (int)(VolumeMusiqueSetting.value * 100);
-            // Mixer parameter here is "SoundMusiqueVolume", but MusicVolumeData sets
-            // "SoundMusicVolume"; this per-frame call is what drives "SoundMusiqueVolume".
             Mixer.SetFloat("SoundMusiqueVolume", Mathf.Log10(PlayerPrefs.GetFloat("SoundMusicVolume")) * 20);
         }
         else
@@ -228,7 +226,7 @@ public class DropDown : MonoBehaviour
     {
         PlayerPrefs.SetFloat("SoundMusicVolume", val);
         PlayerPrefs.SetInt("VolumeMusiqueSettingTouch", 1);
-        Mixer.SetFloat("SoundMusicVolume", Mathf.Log10(val) * 20);
+        Mixer.SetFloat("SoundMusiqueVolume", Mathf.Log10(val) * 20);
     }
 
     public void SFXVolumeData(float val)

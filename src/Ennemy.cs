@@ -1,6 +1,5 @@
 using DG.Tweening;
 using System.Security.Cryptography;
-using Unity.IO.LowLevel.Unsafe;
 using UnityEngine;
 using UnityEngine.UI;
 

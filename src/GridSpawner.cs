@@ -36,8 +36,8 @@ public class GridSpawner : MonoBehaviour
         // False generer aléatoire tant que fausse
         while (WhoInstantiate.Count != NbEnnemy)
         {
-            // The values drawn run from 0 to TotalCount-1.
-            int SpawnRdm = Random.Range(0, TotalCount);
+            // The values drawn run from 1 to TotalCount, as the cells are numbered below.
+            int SpawnRdm = Random.Range(1, TotalCount + 1);
             // Check si un nb unique n'est pas dans la list
 
             if(!WhoInstantiate.Contains(SpawnRdm))
@@ -63,7 +63,7 @@ public class GridSpawner : MonoBehaviour
             for (int j = 0; j < yCount; ++j)
             {
                 // The index is raised before the check, so grid cells are numbered from 1 to
-                // xCount*yCount; a drawn 0 never spawns an enemy.
+                // xCount*yCount.
                 Unity ++;
                 if(WhoInstantiate.Contains(Unity))
                 {

@@ -1,0 +1,217 @@
+// Stand-in for the Unity engine: the built-in components the scripts use, as plain state (no
+// renderer, no audio output).
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        public float orthographicSize = 5f;
+        /// <summary>The camera tagged MainCamera.</summary>
+        public static Camera main => Engine.MainCamera();
+    }
+
+    public class RuntimeAnimatorController : Object
+    {
+        public RuntimeAnimatorController(string name) { this.name = name; }
+    }
+
+    public class Animator : Behaviour
+    {
+        public RuntimeAnimatorController runtimeAnimatorController;
+        Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        public void SetBool(string name, bool value) => bools[name] = value;
+        public bool GetBool(string name) => bools.TryGetValue(name, out bool value) && value;
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public float volume = 1f;
+        public float pitch = 1f;
+        public bool mute;
+        public bool isPlaying { get; private set; }
+        public void Play() => isPlaying = true;
+        public void Stop() => isPlaying = false;
+    }
+
+    public class Sprite : Object
+    {
+        internal readonly Vector2 size;
+        public Sprite(string name, float width = 1f, float height = 1f)
+        {
+            this.name = name;
+            size = new Vector2(width, height);
+        }
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite;
+
+        public Bounds bounds
+        {
+            get
+            {
+                Vector3 scale = transform.localScale;
+                Vector2 size = sprite == null ? Vector2.zero : sprite.size;
+                return new Bounds { center = transform.position, size = new Vector3(System.Math.Abs(size.x * scale.x), System.Math.Abs(size.y * scale.y)) };
+            }
+        }
+    }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+        public Material(string name) { this.name = name; }
+        public void SetTextureOffset(string name, Vector2 value) => offsets[name] = value;
+        public Vector2 GetTextureOffset(string name) => offsets.TryGetValue(name, out Vector2 value) ? value : Vector2.zero;
+    }
+
+    public class LineRenderer : Renderer
+    {
+        Vector3[] points = new Vector3[0];
+        public int positionCount { get => points.Length; set => System.Array.Resize(ref points, value); }
+        public void SetPosition(int index, Vector3 position) => points[index] = position;
+        public Vector3 GetPosition(int index) => points[index];
+    }
+
+    public class TextMesh : Component
+    {
+        public string text;
+    }
+
+    public class Rigidbody2D : Component { }
+
+    public abstract class Collider2D : Behaviour
+    {
+        public Vector2 offset;
+        /// <summary>The unscaled box taken for the trigger check, around the object's position.</summary>
+        internal virtual void Extent(out Vector2 center, out Vector2 size)
+        {
+            center = offset;
+            size = Vector2.one;
+        }
+    }
+
+    public class CircleCollider2D : Collider2D
+    {
+        public float radius = 0.5f;
+        internal override void Extent(out Vector2 center, out Vector2 size)
+        {
+            center = offset;
+            size = new Vector2(radius * 2f, radius * 2f);
+        }
+    }
+
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 size = Vector2.one;
+        internal override void Extent(out Vector2 center, out Vector2 size)
+        {
+            center = offset;
+            size = this.size;
+        }
+    }
+
+    public class PolygonCollider2D : Collider2D
+    {
+        public Vector2[] points = { new Vector2(-0.5f, -0.5f), new Vector2(0.5f, -0.5f), new Vector2(0.5f, 0.5f), new Vector2(-0.5f, 0.5f) };
+        internal override void Extent(out Vector2 center, out Vector2 size)
+        {
+            Vector2 min = points[0], max = points[0];
+            foreach (Vector2 p in points)
+            {
+                min = new Vector2(System.Math.Min(min.x, p.x), System.Math.Min(min.y, p.y));
+                max = new Vector2(System.Math.Max(max.x, p.x), System.Math.Max(max.y, p.y));
+            }
+            center = offset + (min + max) * 0.5f;
+            size = max - min;
+        }
+    }
+}
+
+namespace UnityEngine.Audio
+{
+    /// <summary>A mixer exposing named parameters; SetFloat on a name it lacks returns false.</summary>
+    public class AudioMixer : Object
+    {
+        readonly Dictionary<string, float> exposed = new Dictionary<string, float>();
+
+        public AudioMixer(string name, params string[] exposedParameters)
+        {
+            this.name = name;
+            foreach (string p in exposedParameters) exposed[p] = 0f;
+        }
+
+        public IEnumerable<KeyValuePair<string, float>> Parameters => exposed;
+
+        public bool SetFloat(string name, float value)
+        {
+            if (!exposed.ContainsKey(name)) return false;
+            exposed[name] = value;
+            return true;
+        }
+
+        public bool GetFloat(string name, out float value) => exposed.TryGetValue(name, out value);
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour
+    {
+        public Color color = Color.white;
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+        public float fillAmount = 1f;
+    }
+
+    public class Text : Graphic
+    {
+        public string text = "";
+    }
+
+    public class Dropdown : Behaviour
+    {
+        public int value;
+    }
+
+    public class Slider : Behaviour
+    {
+        public float value;
+    }
+
+    public class Toggle : Behaviour
+    {
+        public bool isOn;
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        public string name;
+    }
+
+    public enum LoadSceneMode { Single, Additive }
+
+    public static class SceneManager
+    {
+        public static event System.Action<Scene, LoadSceneMode> sceneLoaded;
+
+        /// <summary>Loads at the end of the frame: the current frame's scripts run on.</summary>
+        public static void LoadScene(string sceneName) => Engine.pendingScene = sceneName;
+        public static Scene GetActiveScene() => new Scene { name = Engine.SceneName };
+        internal static void Loaded() => sceneLoaded?.Invoke(GetActiveScene(), LoadSceneMode.Single);
+    }
+}
