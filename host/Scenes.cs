@@ -185,6 +185,13 @@ public static partial class Scenes
         settings.SliderValueVolumeValue = Label("VolumeValue", panel, "", 200f, -100f).gameObject;
         settings.SliderValueMusicVolume = Label("MusicVolumeValue", panel, "", 200f, -200f).gameObject;
         settings.SliderValueFXVolume = Label("FXVolumeValue", panel, "", 200f, -300f).gameObject;
+        settings.LanguageSetting.onValueChanged.AddListener(settings.LanguageData);
+        settings.QualitySetting.onValueChanged.AddListener(settings.QualityData);
+        settings.ResolutionSetting.onValueChanged.AddListener(settings.ResolutionData);
+        settings.FullScreenToggle.onValueChanged.AddListener(settings.FullScreenBool);
+        settings.VolumeSetting.onValueChanged.AddListener(settings.VolumeData);
+        settings.VolumeMusiqueSetting.onValueChanged.AddListener(settings.MusicVolumeData);
+        settings.VolumeFXSetting.onValueChanged.AddListener(settings.SFXVolumeData);
     }
 
     static T Setting<T>(GameObject panel, string name, string english, string french, float y) where T : Component

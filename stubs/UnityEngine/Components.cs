@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: the built-in components the scripts use, as plain state (no
 // renderer, no audio output).
 using System.Collections.Generic;
+using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -180,19 +181,50 @@ namespace UnityEngine.UI
         public string text = "";
     }
 
-    public class Dropdown : Behaviour
+    /// <summary>A widget value; a change made to it calls what the scene wired to onValueChanged.</summary>
+    public class Selectable<T> : Behaviour
     {
-        public int value;
+        T current;
+        public readonly UnityEvent<T> onValueChanged = new UnityEvent<T>();
+
+        protected T Value
+        {
+            get => current;
+            set
+            {
+                if (Equals(current, value)) return;
+                current = value;
+                onValueChanged.Invoke(value);
+            }
+        }
     }
 
-    public class Slider : Behaviour
+    public class Dropdown : Selectable<int>
     {
-        public float value;
+        public int value { get => Value; set => Value = value; }
     }
 
-    public class Toggle : Behaviour
+    public class Slider : Selectable<float>
     {
-        public bool isOn;
+        public float value { get => Value; set => Value = value; }
+    }
+
+    public class Toggle : Selectable<bool>
+    {
+        public bool isOn { get => Value; set => Value = value; }
+    }
+}
+
+namespace UnityEngine.Events
+{
+    public class UnityEvent<T0>
+    {
+        readonly List<System.Action<T0>> listeners = new List<System.Action<T0>>();
+        public void AddListener(System.Action<T0> call) => listeners.Add(call);
+        public void Invoke(T0 arg0)
+        {
+            foreach (System.Action<T0> call in listeners.ToArray()) call(arg0);
+        }
     }
 }
 
