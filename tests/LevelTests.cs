@@ -69,6 +69,11 @@ public class LevelTests : GameTest
         float x = target.position.x;
         Do("wait 0.5");
         Assert.NotEqual(x, target.position.x);
+        Ennemy stepper = grid.Cast<Transform>().Last().GetComponent<Ennemy>();
+        stepper.transform.position = new Vector3(10.45f, 30f);
+        stepper.speed = 0.2f;
+        Do("wait 0.3");
+        Assert.Equal((28.3f, -0.2f), (stepper.transform.position.y, stepper.speed));
 
         Transform camera = Camera.main.transform;
         Do("press W");
@@ -174,15 +179,19 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void VisitsPastTheLastPlaceRaiseTheEnemyCountAndTheBlockSpeed()
+    public void VisitsPastTheLastPlaceRaiseTheEnemyCountAndTheBlockSpeedAndEveryDrawnCellSpawns()
     {
         Start("Menu");
-        PlayerPrefs.SetInt("Num Of Visite InLv2", 9);
-        Do("load Lv2");
-        Assert.Equal(10f, Find("Progression").transform.position.y);
-        Do("wait 0.6");
-        Assert.Equal(9, Get<GridSpawner>().NbEnnemy);
-        Assert.Equal(-0.06f, Engine.Objects.First(o => o.name == "Block(Clone)").GetComponent<CubeScript>().Speed, 3);
+        foreach (var (visits, enemies, fall) in new[] { (9, 9, -0.06f), (30, 12, -0.081f) })
+        {
+            PlayerPrefs.SetInt("Num Of Visite InLv2", visits);
+            Do("load Lv2");
+            Assert.Equal(10f, Find("Progression").transform.position.y);
+            Do("wait 4");
+            Assert.Equal(enemies, Get<GridSpawner>().NbEnnemy);
+            Assert.Equal(enemies, Find("GridSpawner").transform.childCount);
+            Assert.Equal(fall, Engine.Objects.First(o => o.name == "Block(Clone)").GetComponent<CubeScript>().Speed, 3);
+        }
 
         PlayerPrefs.SetInt("Num Of Visite InLv2", 1);
         Do("load Lv2");
