@@ -30,8 +30,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t = 0f) => Engine.Destroy(obj, t);
 
-        public static T Instantiate<T>(T original) where T : Object => Engine.Instantiate(original, null);
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Engine.Instantiate(original, position);
     }
 
@@ -46,8 +44,6 @@ namespace UnityEngine
 
         public Transform transform { get; }
         public GameObject gameObject => this;
-
-        public GameObject() : this("GameObject") { }
 
         public GameObject(string name, params Type[] components)
         {
@@ -196,15 +192,8 @@ namespace UnityEngine
             set => localPosition = parentTransform == null ? value : value - parentTransform.position;
         }
 
-        public Quaternion rotation
-        {
-            get => new Quaternion { eulerAngles = eulerAngles };
-            set => eulerAngles = value.eulerAngles;
-        }
-
         public Transform parent { get => parentTransform; set => SetParent(value, true); }
         public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
         {

@@ -73,9 +73,9 @@ namespace UnityEngine
         {
             Frame++;
             Input.NextFrame();
-            foreach (MonoBehaviour b in LiveBehaviours()) Run(b, "FixedUpdate");
+            foreach (MonoBehaviour b in LiveBehaviours()) Tick(b, "FixedUpdate");
             Triggers();
-            foreach (MonoBehaviour b in LiveBehaviours()) Run(b, "Update");
+            foreach (MonoBehaviour b in LiveBehaviours()) Tick(b, "Update");
             foreach (Routine r in routines.ToArray())
             {
                 if (routines.Contains(r) && r.frame < Frame && Now >= r.until - 1e-6) Resume(r);
@@ -97,7 +97,8 @@ namespace UnityEngine
             LoadPending();
         }
 
-        static void Run(MonoBehaviour b, string message)
+        /// <summary>Start comes before a behaviour's first FixedUpdate or Update.</summary>
+        static void Tick(MonoBehaviour b, string message)
         {
             if (b.destroyed || !b.live || !b.gameObject.activeInHierarchy) return;
             if (!b.started)
@@ -313,7 +314,7 @@ namespace UnityEngine
         /// Copies the whole tree and its components; references to parts of the copied tree point at
         /// the copies. Copies of an active original come out active and get Awake/OnEnable at once.
         /// </summary>
-        internal static T Instantiate<T>(T original, Vector3? position) where T : Object
+        internal static T Instantiate<T>(T original, Vector3 position) where T : Object
         {
             GameObject source = original is Component oc ? oc.gameObject : original as GameObject;
             var map = new Dictionary<Object, Object>();
@@ -329,7 +330,7 @@ namespace UnityEngine
                     }
                 }
             }
-            copy.transform.position = position ?? source.transform.position;
+            copy.transform.position = position;
             if (!loading && copy.activeInHierarchy) Activate(copy);
             return (T)map[original];
         }

@@ -33,9 +33,9 @@ namespace UnityEngine
         public override string ToString() => "(" + x.ToString("0.##") + ", " + y.ToString("0.##") + ", " + z.ToString("0.##") + ")";
     }
 
+    /// <summary>Rotations are not applied here; copies keep their original's rotation.</summary>
     public struct Quaternion
     {
-        public Vector3 eulerAngles;
         public static Quaternion identity => new Quaternion();
     }
 
@@ -47,7 +47,6 @@ namespace UnityEngine
         public static Color black => new Color(0f, 0f, 0f);
         public static Color gray => new Color(0.5f, 0.5f, 0.5f);
         public static Color blue => new Color(0f, 0f, 1f);
-        public static Color clear => new Color(0f, 0f, 0f, 0f);
         public override string ToString() => "RGBA(" + r.ToString("0.##") + ", " + g.ToString("0.##") + ", " + b.ToString("0.##") + ", " + a.ToString("0.##") + ")";
     }
 
