@@ -133,7 +133,7 @@ namespace UnityEngine
                 Debug.LogError("Scene '" + name + "' couldn't be loaded: it is not in the build.");
                 return;
             }
-            foreach (GameObject go in objects.ToArray()) MarkDestroyed(go);
+            foreach (GameObject go in objects) Flag(go);
             objects.Clear();
             routines.Clear();
             calls.Clear();
@@ -302,12 +302,17 @@ namespace UnityEngine
 
         static void MarkDestroyed(GameObject go)
         {
-            go.destroyed = true;
+            Flag(go);
             objects.Remove(go);
-            foreach (Component c in go.components) c.destroyed = true;
             routines.RemoveAll(r => ReferenceEquals(r.owner.gameObject, go));
             calls.RemoveAll(c => ReferenceEquals(c.owner.gameObject, go));
             foreach (Transform child in go.transform.children.ToArray()) MarkDestroyed(child.gameObject);
+        }
+
+        static void Flag(GameObject go)
+        {
+            go.destroyed = true;
+            foreach (Component c in go.components) c.destroyed = true;
         }
 
         /// <summary>
