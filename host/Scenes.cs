@@ -212,8 +212,9 @@ public static partial class Scenes
         SelectorTouch touch = selector.AddComponent<SelectorTouch>();
         touch.SkinP1 = Picker(selector, "SkinP1", -5f, 1f, "Character", 4);
         touch.ShipP1 = Picker(selector, "ShipP1", -5f, -0.5f, "Ship", 5);
-        touch.SkinP2 = Picker(selector, "SkinP2", 5f, 1f, "Character", 4);
-        touch.ShipP2 = Picker(selector, "ShipP2", 5f, -0.5f, "Ship", 5);
+        // P2's art is listed from the second entry on, in the order GetCharacter reads P2's choice.
+        touch.SkinP2 = Picker(selector, "SkinP2", 5f, 1f, "Character", 4, 1);
+        touch.ShipP2 = Picker(selector, "ShipP2", 5f, -0.5f, "Ship", 5, 1);
         touch.ControlP1 = Controls(selector, "p1", true);
         touch.ControlP2 = Controls(selector, "p2", false);
         touch.PrécédentP1 = KeyCode.A;
@@ -278,13 +279,13 @@ public static partial class Scenes
         carousel.Renard = characters[3];
     }
 
-    static SelectorSkin Picker(GameObject parent, string name, float x, float y, string art, int count)
+    static SelectorSkin Picker(GameObject parent, string name, float x, float y, string art, int count, int shift = 0)
     {
         GameObject go = Obj(name, parent, x, y);
         go.AddComponent<SpriteRenderer>();
         SelectorSkin picker = go.AddComponent<SelectorSkin>();
         picker.Name = name;
-        for (int i = 1; i <= count; i++) picker.Skin.Add(Art(art + " " + i));
+        for (int i = 0; i < count; i++) picker.Skin.Add(Art(art + " " + ((i + shift) % count + 1)));
         return picker;
     }
 

@@ -11,7 +11,7 @@ public class ChestTests : GameTest
     }
 
     [Fact]
-    public void BothPlayersReadyStartTheCountdownThenTheIntroWithANewGame()
+    public void BothPlayersReadyStartTheCountdownThenTheIntroWithANewGameAndTheirChoicesFly()
     {
         Start("Chest");
         PlayerPrefs.SetInt("PlayersLife", 1);
@@ -19,12 +19,13 @@ public class ChestTests : GameTest
         PlayerPrefs.SetInt("Num Of Visite InLv2", 4);
         Do("click CommentJouer SetActive false", "tap D", "tap D");
         Ready("W");
-        Do("tap UpArrow", "wait 0.2", "tap RightArrow", "tap UpArrow", "wait 0.2", "tap UpArrow");
+        Do("tap RightArrow", "tap RightArrow", "tap UpArrow", "wait 0.2", "tap RightArrow", "tap UpArrow", "wait 0.2", "tap UpArrow");
         Do("wait 0.1");
         Assert.True(Find("ReadyP1").activeSelf && Find("ReadyP2").activeSelf);
         Assert.True(Find("Timer").activeSelf);
-        Assert.Equal((2, 0, 0), (PlayerPrefs.GetInt("SkinP1"), PlayerPrefs.GetInt("SkinP2"), PlayerPrefs.GetInt("Commande p2")));
+        Assert.Equal((2, 2, 0), (PlayerPrefs.GetInt("SkinP1"), PlayerPrefs.GetInt("SkinP2"), PlayerPrefs.GetInt("Commande p2")));
         Assert.Equal(1, PlayerPrefs.GetInt("ShipP2"));
+        Assert.Equal(("Character 4", "Ship 3"), (Find("SkinP2").GetComponent<SpriteRenderer>().sprite.name, Find("ShipP2").GetComponent<SpriteRenderer>().sprite.name));
         Do("wait 4.8");
         Assert.InRange(Find("Fade").GetComponent<Image>().color.a, 0.95f, 1f);
         Do("wait 3");
@@ -33,6 +34,12 @@ public class ChestTests : GameTest
         Assert.Equal("Cinematique1", Scene);
         Assert.Equal((3, 0, 0), (PlayerPrefs.GetInt("PlayersLife"), PlayerPrefs.GetInt("ScorePlayer1"), PlayerPrefs.GetInt("Num Of Visite InLv2")));
         Assert.Equal(2, PlayerPrefs.GetInt("SkinP1"));
+
+        // P2 flies the fourth pilot and the third ship, as its pickers showed.
+        Do("tap Space", "wait 1.6", "press UpArrow", "wait 0.5");
+        Assert.Equal("Lv1", Scene);
+        Assert.Equal("Renard HUD", Find("Avatar p2").GetComponent<Image>().sprite.name);
+        Assert.Contains(Engine.Objects, o => o.name == "Missile Simple 3(Clone)" && o.tag == "MissileP2");
     }
 
     [Fact]

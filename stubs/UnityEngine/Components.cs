@@ -21,9 +21,8 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController;
-        Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out bool value) && value;
+        /// <summary>No animation runs here, so nothing keeps the parameter.</summary>
+        public void SetBool(string name, bool value) { }
     }
 
     public class AudioSource : Behaviour
@@ -68,9 +67,9 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
         public Material(string name) { this.name = name; }
-        public void SetTextureOffset(string name, Vector2 value) => offsets[name] = value;
+        /// <summary>Nothing is drawn here, so nothing keeps the offset.</summary>
+        public void SetTextureOffset(string name, Vector2 value) { }
     }
 
     public class LineRenderer : Renderer
@@ -90,11 +89,10 @@ namespace UnityEngine
 
     public abstract class Collider2D : Behaviour
     {
-        public Vector2 offset;
         /// <summary>The unscaled box taken for the trigger check, around the object's position.</summary>
         internal virtual void Extent(out Vector2 center, out Vector2 size)
         {
-            center = offset;
+            center = Vector2.zero;
             size = Vector2.one;
         }
     }
@@ -104,7 +102,7 @@ namespace UnityEngine
         public float radius = 0.5f;
         internal override void Extent(out Vector2 center, out Vector2 size)
         {
-            center = offset;
+            center = Vector2.zero;
             size = new Vector2(radius * 2f, radius * 2f);
         }
     }
@@ -114,7 +112,7 @@ namespace UnityEngine
         public Vector2 size = Vector2.one;
         internal override void Extent(out Vector2 center, out Vector2 size)
         {
-            center = offset;
+            center = Vector2.zero;
             size = this.size;
         }
     }
@@ -130,7 +128,7 @@ namespace UnityEngine
                 min = new Vector2(System.Math.Min(min.x, p.x), System.Math.Min(min.y, p.y));
                 max = new Vector2(System.Math.Max(max.x, p.x), System.Math.Max(max.y, p.y));
             }
-            center = offset + (min + max) * 0.5f;
+            center = (min + max) * 0.5f;
             size = max - min;
         }
     }
@@ -234,7 +232,7 @@ namespace UnityEngine.SceneManagement
         public string name;
     }
 
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public static class SceneManager
     {

@@ -276,8 +276,8 @@ namespace UnityEngine
         internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat) =>
             calls.Add(new Call { owner = owner, method = method, at = Now + time, repeat = repeat });
 
-        internal static void CancelInvoke(MonoBehaviour owner, string method) =>
-            calls.RemoveAll(c => ReferenceEquals(c.owner, owner) && (method == null || c.method == method));
+        internal static void CancelInvoke(MonoBehaviour owner) =>
+            calls.RemoveAll(c => ReferenceEquals(c.owner, owner));
 
         internal static void Destroy(Object obj, float t)
         {

@@ -30,7 +30,6 @@ namespace UnityEngine
         static readonly List<(KeyCode key, bool pressed)> pending = new List<(KeyCode, bool)>();
         static readonly Dictionary<string, (KeyCode negative, KeyCode positive)> axes = new Dictionary<string, (KeyCode, KeyCode)>();
 
-        public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
 
