@@ -98,7 +98,7 @@ public class Boss : MonoBehaviour
         if (DistanceEnemyPlayer < DistanceEnemyPlayerMax)
         {
             Destroy(gameObject);
-            EnemyEffect.transform.position = transform.position;
+            Destroy(Instantiate(EnemyEffect, transform.position, Quaternion.identity), 2.5f);
             ExplodeSource.pitch = Random.Range(0.8f,1.2f);
             ExplodeSource.Play();
         }
@@ -192,7 +192,7 @@ public class Boss : MonoBehaviour
                 {
                     MissilePosition = transform.position;
                     MissilePosition.y -= 0.65f;
-                    StartCoroutine(Shoot());
+                    StartCoroutine("Shoot");
                     TirAudioSource.Play();
                     ShootTime = 0;
                 }
@@ -230,7 +230,7 @@ public class Boss : MonoBehaviour
         {
             // Shooting stays suspended until ReturntoFight turns it back on.
             CanShootAgain = false;
-            StopCoroutine(Shoot());
+            StopCoroutine("Shoot");
             PlayerPrefs.SetInt("ScorePlayer1", PlayerPrefs.GetInt("ScorePlayer1") + ScoreValue);
             PlayerPrefs.SetInt("ScorePlayer1Level", PlayerPrefs.GetInt("ScorePlayer1Level") + ScoreValue);
             Life -= 1;
@@ -240,7 +240,7 @@ public class Boss : MonoBehaviour
         if (other.gameObject.tag == "MissileP2")
         {
             CanShootAgain = false;
-            StopCoroutine(Shoot());
+            StopCoroutine("Shoot");
             PlayerPrefs.SetInt("ScorePlayer2", PlayerPrefs.GetInt("ScorePlayer2") + ScoreValue);
             PlayerPrefs.SetInt("ScorePlayer2Level", PlayerPrefs.GetInt("ScorePlayer2Level") + ScoreValue);
             Life -= 1;
@@ -265,7 +265,7 @@ public class Boss : MonoBehaviour
     private void BeFrapped()
     {
         CanShootAgain = false;
-        StopCoroutine(Shoot());
+        StopCoroutine("Shoot");
         AnimBoss.runtimeAnimatorController = Defense;
         // The collider stays off until ReturntoFight, so one volley cannot land several hits
         // during the knock-back.
@@ -337,18 +337,18 @@ public class Boss : MonoBehaviour
     }
     private IEnumerator AnimationLB()
     {
-        // The main bar drops by one hit in 0.25 s. The effect bar follows 0.75 s later, so the
+        // The main bar drops to the life left in 0.25 s. The effect bar follows 0.75 s later, so the
         // lost chunk shows briefly.
         DOTween.To(x =>
         {
             HUDLife.fillAmount = x;
-        }, HUDLife.fillAmount, HUDLife.fillAmount - Proportion, 0.25f);
+        }, HUDLife.fillAmount, Life * Proportion, 0.25f);
 
         yield return new WaitForSeconds(0.75f);
         DOTween.To(y =>
         {
             HUDLifeEffect.fillAmount = y;
-        }, HUDLifeEffect.fillAmount, HUDLifeEffect.fillAmount - Proportion, 0.25f);
+        }, HUDLifeEffect.fillAmount, Life * Proportion, 0.25f);
     }
 
 }

@@ -29,7 +29,7 @@ public class CadenaScript : MonoBehaviour
             gameObject.GetComponent<AudioSource>().Play();
             PlayerPrefs.SetInt("ScorePlayer1", PlayerPrefs.GetInt("ScorePlayer1") + Value);
             PlayerPrefs.SetInt("ScorePlayer1Level", PlayerPrefs.GetInt("ScorePlayer1Level") + Value);
-            StopCoroutine(CadenaAnim());
+            StopAllCoroutines();
             AnimatorChaine.enabled = true;
             Destroy(other.gameObject);
             ScrenShake.Shake(Duration);
@@ -51,7 +51,7 @@ public class CadenaScript : MonoBehaviour
             gameObject.GetComponent<AudioSource>().Play();
             PlayerPrefs.SetInt("ScorePlayer2", PlayerPrefs.GetInt("ScorePlayer2") + Value);
             PlayerPrefs.SetInt("ScorePlayer2Level", PlayerPrefs.GetInt("ScorePlayer2Level") + Value);
-            StopCoroutine(CadenaAnim());
+            StopAllCoroutines();
             AnimatorChaine.enabled = true;
             Destroy(other.gameObject);
             ScrenShake.Shake(Duration);

@@ -186,7 +186,7 @@ public class DropDown : MonoBehaviour
         {
             PlayerPrefs.SetInt("ResolutionSettingTouch", 1);
             PlayerPrefs.SetInt("Resolution", 2);
-            Screen.SetResolution(1920, 1080, false);
+            Screen.SetResolution(1920, 1080, Screen.fullScreen);
         }
     }
 

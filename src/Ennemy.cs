@@ -94,7 +94,7 @@ public class Ennemy : MonoBehaviour
             Destroy(this.gameObject);
             // Destroy is deferred to the end of the frame, so the lines after it still run this
             // frame.
-            EnemyEffect.transform.position = this.transform.position;
+            Destroy(Instantiate(EnemyEffect, this.transform.position, Quaternion.identity), 2.5f);
             // Joue le son D'explosion de l'ennemi
             ExplodeSource.pitch = Random.Range(0.8f, 1.2f);
             ExplodeSource.Play();
@@ -222,7 +222,7 @@ public class Ennemy : MonoBehaviour
                 if (enemyHolder.childCount==1)
                 {
                     CancelInvoke();
-                    InvokeRepeating("MoveEnemy", .1f, .25f);
+                    InvokeRepeating("MoveEnemy", .25f, .25f);
                 }
             }
         }

@@ -346,7 +346,7 @@ public class PlayerControl : MonoBehaviour
                 GameObject TirGafte = Instantiate(Missile, transform.position, Quaternion.identity);
                 TirGafte.transform.SetParent(missileContainer.transform, false);
 
-                TirGafte.transform.position = transform.position;
+                TirGafte.transform.position = MissilePosition;
                 // Collision code tells the shooter apart by this tag, so each player needs its own
                 // TagMissileName.
                 TirGafte.tag = TagMissileName;

@@ -172,8 +172,8 @@ public class Scoring : MonoBehaviour
         {
             P2ScoreLevel += 25;
 
-            CounterDeathP2.mute = true;
-            CounterEndP2.mute = true;
+            CounterDeathP2.Play();
+            CounterEndP2.Play();
         }
     }
 

@@ -186,15 +186,15 @@ public class SelectorTouch : MonoBehaviour
 
 
 
-                // Going back cancels the countdown. StopAllCoroutines also ends any running delay
-                // coroutines of both players, so a pending flag may stay false.
+                // Going back cancels the countdown. Only the countdown is stopped, so the other
+                // player's step delays still end.
                 if (Input.GetKeyUp(RetourP1))
                 {
                     ControlP1Validé = false;
 
                     Timer.SetActive(false);
 
-                    StopAllCoroutines();
+                    StopCoroutine("WaitToConfirme");
                 }
             }
             else
@@ -316,7 +316,7 @@ public class SelectorTouch : MonoBehaviour
 
                     Timer.SetActive(false);
 
-                    StopAllCoroutines();
+                    StopCoroutine("WaitToConfirme");
                 }
             }
             else
@@ -325,22 +325,22 @@ public class SelectorTouch : MonoBehaviour
 
             }
 
-            // Starts a new 4 s wait on every frame both players are ready. Each one checks
-            // ChoiceConfirme only when it ends, so going back clears the flag and cancels them
-            // all.
-            if (PrêtP1.activeSelf && PrêtP2.activeSelf)
+            // Starts one 4 s wait when both players become ready. Going back stops it, so the
+            // countdown runs in full each time both are ready again.
+            if (PrêtP1.activeSelf && PrêtP2.activeSelf && !ChoiceConfirme)
             {
                 Timer.SetActive(true);
                 ChoiceConfirme = true;
-                StartCoroutine(WaitToConfirme());
+                StartCoroutine("WaitToConfirme");
 
             }
 
-            // The help panel being open also blocks the countdown.
-            if (!PrêtP1.activeSelf || !PrêtP2.activeSelf || CommentJouer.activeSelf)
+            // The help panel or the return panel being open also blocks the countdown.
+            if (!PrêtP1.activeSelf || !PrêtP2.activeSelf || CommentJouer.activeSelf || WldGoMenu)
             {
                 Timer.SetActive(false);
                 ChoiceConfirme = false;
+                StopCoroutine("WaitToConfirme");
             }
         }
 

@@ -29,9 +29,9 @@ public class SpawnnerCube : MonoBehaviour {
         //Passer un certain nombre de fois censé augmenter la difficulter
         if (PlayerPrefs.GetInt("Num Of Visite In" + DifficultyManager.NameLevel) > DifficultyManager.PositionInTime.Count && SpeedBlock > -0.1f)
         {
-            // Beyond that, each visit adds 0.001 to the fall step. For example, 20 visits gives
-            // -0.05 - 0.02 = -0.07.
-            SpeedBlock = -0.05f + (- PlayerPrefs.GetInt("Num Of Visite In" + DifficultyManager.NameLevel) * 0.001f);
+            // Beyond that, each visit adds 0.001 to the fall step, down to -0.1. For example, 20
+            // visits gives -0.05 - 0.02 = -0.07.
+            SpeedBlock = Mathf.Max(-0.1f, -0.05f + (- PlayerPrefs.GetInt("Num Of Visite In" + DifficultyManager.NameLevel) * 0.001f));
         }
     }
 

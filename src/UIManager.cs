@@ -30,12 +30,16 @@ public class UIManager : MonoBehaviour {
 	void Update () {
 		if (LevelEnd)
         {
-            NuageAnim.GetComponent<AnimNuage>().End();
-            ImmersionReussi.SetActive(true);
-            ImmersionReussi.GetComponent<AudioSource>().Play();
+            // LevelEnd stays set, so the end is set off only on the frame the panel comes on.
+            if (!ImmersionReussi.activeSelf)
+            {
+                NuageAnim.GetComponent<AnimNuage>().End();
+                ImmersionReussi.SetActive(true);
+                ImmersionReussi.GetComponent<AudioSource>().Play();
 
-            // The score tally starts about 4 s after the level end (2.5 + 1.5).
-            StartCoroutine(VisualENdLevel());
+                // The score tally starts about 4 s after the level end (2.5 + 1.5).
+                StartCoroutine(VisualENdLevel());
+            }
 
 
             // Set by SpeedLevel once Scoring allows the level change. The fade overlay then comes
@@ -45,7 +49,8 @@ public class UIManager : MonoBehaviour {
                 ScoringEndAnim();
             }
         }
-        if (Dead)
+        // Dead stays set, so the death panel and its sound start only once.
+        if (Dead && !FinImmersion.activeSelf)
         {
             // Dead is set by SpeedLevel when Life is destroyed.
             FinImmersion.SetActive(true);

@@ -48,7 +48,9 @@ public class ChestTests : GameTest
         Start("Chest");
         Do("click CommentJouer SetActive false");
         Ready("W");
-        Do("wait 0.1", "tap S", "wait 0.1");
+        // P1 leaves ready just after P2 confirms a character: P2's own step delay still ends.
+        Do("wait 0.1", "tap UpArrow", "tap S", "wait 0.2", "tap UpArrow", "wait 0.1");
+        Assert.True(Find("HighLightControlP2").activeSelf);
         Assert.False(Find("ReadyP1").activeSelf);
         Assert.True(Find("HighLightControlP1").activeSelf);
         Do("tap D", "wait 0.1");
@@ -64,9 +66,14 @@ public class ChestTests : GameTest
         Do("wait 1", "tap DownArrow", "wait 5");
         Assert.False(Find("Timer").activeSelf);
         Assert.Equal("Chest", Scene);
-        Do("tap Escape");
+
+        // Back and ready again within the countdown: it runs its full 4 s again, and Escape holds it.
+        Do("tap UpArrow", "wait 1", "tap DownArrow", "wait 1", "tap UpArrow", "wait 3.5");
+        Assert.False(Find("Fade").activeSelf);
+        Do("tap Escape", "wait 1");
         Assert.True(Find("Return").activeSelf);
         Assert.True(Cursor.visible);
+        Assert.False(Find("Fade").activeSelf);
     }
 
     [Fact]

@@ -7,6 +7,7 @@ public class LevelTests : GameTest
 {
     static Ennemy EnemyPrefab => Get<GridSpawner>().spawnThis.GetComponent<Ennemy>();
     static PlayerControl Ship(string name) => Find(name).GetComponent<PlayerControl>();
+    static GameObject[] BossShots => Engine.Objects.Where(o => o.name == "Missile Enemy(Clone)").ToArray();
 
     /// <summary>Puts a copy of a prefab where the object is, as a falling item or missile reaches it.</summary>
     static void Drop(GameObject prefab, string at)
@@ -241,13 +242,30 @@ public class LevelTests : GameTest
         Assert.True(Find("BossLifeBar").activeSelf);
         Assert.Equal(80f, boss.transform.position.y, 1);
 
+        // A hit in the middle of a burst ends the burst.
         Boss fight = boss.GetComponent<Boss>();
-        Do("press W");
-        for (int i = 0; i < 400 && fight.Life == 10; i++) Aim("Player1", boss.transform, 1.5f);
-        Do("wait 0.3");
+        GameObject[] shots = BossShots;
+        for (int i = 0; i < 300 && !BossShots.Except(shots).Any(); i++) Do("wait 0.02");
+        Object.Instantiate(Get<GetCharacter>().VaisseauxP1.MissilePrefabSimple, boss.transform.position, Quaternion.identity).tag = "MissileP1";
+        Do("wait 0.7");
+        Assert.Single(BossShots.Except(shots));
         Assert.Equal(0.9f, Find("BossLife").GetComponent<Image>().fillAmount, 2);
         Do("wait 1");
         Assert.True(boss.transform.position.y > 95f);
+
+        // A ship touching the boss knocks it back, and its bar stays with its life.
+        for (int i = 0; i < 200 && !boss.GetComponent<PolygonCollider2D>().enabled; i++) Do("wait 0.05");
+        Transform ship = Find("Player1").transform;
+        Vector3 home = ship.position;
+        Do("wait 0.6");
+        ship.position = boss.transform.position;
+        Do("wait 0.05");
+        ship.position = home;
+        Do("wait 0.5");
+        Assert.False(boss.GetComponent<PolygonCollider2D>().enabled);
+        Assert.Equal(9, fight.Life);
+        Assert.Equal(0.9f, Find("BossLife").GetComponent<Image>().fillAmount, 2);
+        Do("press W");
         for (int i = 0; i < 3000 && fight.Life > 0; i++) Aim("Player1", boss.transform, 1.5f);
         Do("release W");
         Assert.Equal(0, fight.Life);
@@ -281,6 +299,7 @@ public class LevelTests : GameTest
         Do("wait 0.5");
         Assert.False(Find("ScoreP1LvEnd").activeSelf);
         Assert.Equal("P1 : 1300", Text("ScoreTotP1End"));
+        Assert.Equal(0.4f, Find("ScoreTotP1End").transform.localScale.x);
         Assert.InRange(Camera.main.orthographicSize, 3f, 3.5f);
         Do("wait 4");
         Assert.Equal("Lv2", Scene);

@@ -154,7 +154,10 @@ namespace UnityEngine
         [NonSerialized] internal bool awoken, live, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        /// <summary>Runs the named method as a coroutine, which StopCoroutine(name) can stop.</summary>
+        public Coroutine StartCoroutine(string methodName) => Engine.StartCoroutine(this, methodName);
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, routine);
+        public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, null, methodName);
         public void StopAllCoroutines() => Engine.StopCoroutines(this, null);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.Invoke(this, methodName, time, repeatRate);
         public void CancelInvoke() => Engine.CancelInvoke(this);

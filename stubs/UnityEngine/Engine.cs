@@ -25,7 +25,7 @@ namespace UnityEngine
         internal static string pendingScene;
         static bool loading;
 
-        class Routine { public MonoBehaviour owner; public IEnumerator body; public double until; public int frame; }
+        class Routine { public MonoBehaviour owner; public IEnumerator body; public string name; public double until; public int frame; }
         class Call { public MonoBehaviour owner; public string method; public double at; public float repeat; }
         static readonly List<Routine> routines = new List<Routine>();
         static readonly List<Call> calls = new List<Call>();
@@ -243,9 +243,12 @@ namespace UnityEngine
             }
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, string name) =>
+            StartCoroutine(owner, (IEnumerator)owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(owner, null), name);
+
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body, string name = null)
         {
-            var r = new Routine { owner = owner, body = body };
+            var r = new Routine { owner = owner, body = body, name = name };
             routines.Add(r);
             Resume(r);
             return new Coroutine();
@@ -270,8 +273,9 @@ namespace UnityEngine
             r.until = r.body.Current is WaitForSeconds wait ? Now + wait.seconds : Now;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, IEnumerator body) =>
-            routines.RemoveAll(r => ReferenceEquals(r.owner, owner) && (body == null || r.body == body));
+        /// <summary>Stops that enumerator, the coroutines started under that name, or with neither all of them.</summary>
+        internal static void StopCoroutines(MonoBehaviour owner, IEnumerator body, string name = null) =>
+            routines.RemoveAll(r => ReferenceEquals(r.owner, owner) && (name != null ? r.name == name : body == null || r.body == body));
 
         internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat) =>
             calls.Add(new Call { owner = owner, method = method, at = Now + time, repeat = repeat });

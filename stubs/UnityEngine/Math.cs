@@ -57,6 +57,7 @@ namespace UnityEngine
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp(t, 0f, 1f);
         public static float Log10(float f) => (float)Math.Log10(f);
+        public static float Max(float a, float b) => Math.Max(a, b);
     }
 
     public static class Random
