@@ -171,7 +171,7 @@ public class DropDown : MonoBehaviour
             PlayerPrefs.SetInt("ResolutionSettingTouch", 1);
             PlayerPrefs.SetInt("Resolution", 0);
             Screen.SetResolution(720, 405, false);   
-            ((Component)this.FullScreenToggle).GetComponent<Toggle>().isOn = false;
+            this.FullScreenToggle.GetComponent<Toggle>().isOn = false;
             PlayerPrefs.SetInt("FullScreen", 0);
         }
         if (val == 1)
@@ -179,7 +179,7 @@ public class DropDown : MonoBehaviour
             PlayerPrefs.SetInt("ResolutionSettingTouch", 1);
             PlayerPrefs.SetInt("Resolution", 1);
             Screen.SetResolution(1280, 720, false);
-            ((Component)this.FullScreenToggle).GetComponent<Toggle>().isOn = false;
+            this.FullScreenToggle.GetComponent<Toggle>().isOn = false;
             PlayerPrefs.SetInt("FullScreen", 0);
         }
         if (val == 2)
@@ -206,7 +206,7 @@ public class DropDown : MonoBehaviour
             PlayerPrefs.SetInt("FullScreenSetingTouch", 1);
             PlayerPrefs.SetInt("FullScreen", 1);
             Screen.fullScreen = true;
-            ((Component)this.ResolutionSetting).GetComponent<Dropdown>().value = 2;
+            this.ResolutionSetting.GetComponent<Dropdown>().value = 2;
             PlayerPrefs.SetInt("Resolution",2);
             Screen.SetResolution(1920, 1080, true);
         }

@@ -50,7 +50,7 @@ public class SpawnnerCube : MonoBehaviour {
             // x falls within ±13.5, the same 27-wide area drawn by the gizmo.
             Vector3 position = new Vector3(UnityEngine.Random.Range(-LargeurSpawner, LargeurSpawner), transform.position.y, transform.position.z);
 
-            GameObject CloneCube = Instantiate(Cube[UnityEngine.Random.Range(0, Cube.Count)], position, Quaternion.identity) as GameObject;
+            GameObject CloneCube = Instantiate(Cube[UnityEngine.Random.Range(0, Cube.Count)], position, Quaternion.identity);
             CloneCube.transform.SetParent(gameObject.transform);
             CloneCube.GetComponent<CubeScript>().Speed = SpeedBlock;
             CloneCube.GetComponent<CubeScript>().ScreenShake = ScreenShake;
