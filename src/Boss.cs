@@ -209,19 +209,19 @@ public class Boss : MonoBehaviour
     private IEnumerator Shoot()
     {
         yield return new WaitForSeconds(0.1f);
-        GameObject Shooting1 = Instantiate(Missile, ShootPosition, Quaternion.identity);
+        Instantiate(Missile, ShootPosition, Quaternion.identity);
         yield return new WaitForSeconds(0.1f);
-        GameObject Shooting2 = Instantiate(Missile, ShootPosition, Quaternion.identity);
+        Instantiate(Missile, ShootPosition, Quaternion.identity);
         yield return new WaitForSeconds(0.1f);
-        GameObject Shooting3 = Instantiate(Missile, ShootPosition, Quaternion.identity);
+        Instantiate(Missile, ShootPosition, Quaternion.identity);
         yield return new WaitForSeconds(0.1f);
-        GameObject Shooting4 = Instantiate(Missile, ShootPosition, Quaternion.identity);
+        Instantiate(Missile, ShootPosition, Quaternion.identity);
         yield return new WaitForSeconds(0.1f);
-        GameObject Shooting5 = Instantiate(Missile, ShootPosition, Quaternion.identity);
+        Instantiate(Missile, ShootPosition, Quaternion.identity);
         yield return new WaitForSeconds(0.1f);
-        GameObject Shooting6 = Instantiate(Missile, ShootPosition, Quaternion.identity);
+        Instantiate(Missile, ShootPosition, Quaternion.identity);
         yield return new WaitForSeconds(0.1f);
-        GameObject Shooting7 = Instantiate(Missile, ShootPosition, Quaternion.identity);
+        Instantiate(Missile, ShootPosition, Quaternion.identity);
     }
 
     private void OnTriggerEnter2D(Collider2D other)

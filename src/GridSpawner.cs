@@ -31,7 +31,6 @@ public class GridSpawner : MonoBehaviour
     {
 
         //On remplie une list du nombre d'ennemi à faire apparaitre
-        int loop = 0;
 
         // False generer aléatoire tant que fausse
         while (WhoInstantiate.Count != NbEnnemy)
@@ -45,7 +44,6 @@ public class GridSpawner : MonoBehaviour
                 // Ajoute le nombre aléatoire dans la liste
                 WhoInstantiate.Add(SpawnRdm);
             }
-            loop ++;
         }
 
         StartCoroutine(WaitAndInstantiate());

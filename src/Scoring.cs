@@ -191,13 +191,11 @@ public class Scoring : MonoBehaviour
         // again on the next frame.
         EndOrDeath = false;
         yield return new WaitForSeconds(0.25f);
-        DG.Tweening.Sequence MenuAnim = DOTween.Sequence();
-        DG.Tweening.Tween Grow = ScoreP1LvDeath.GetComponent<RectTransform>().DOLocalMoveY(0, 0.25f);
-        MenuAnim.Append(Grow);
+        Sequence ScoreLvP1Anim = DOTween.Sequence();
+        ScoreLvP1Anim.Append(ScoreP1LvDeath.GetComponent<RectTransform>().DOLocalMoveY(0, 0.25f));
 
-        DG.Tweening.Sequence MenuAnim1 = DOTween.Sequence();
-        DG.Tweening.Tween Grow1 = ScoreP2LvDeath.GetComponent<RectTransform>().DOLocalMoveY(0, 0.25f);
-        MenuAnim1.Append(Grow1);
+        Sequence ScoreLvP2Anim = DOTween.Sequence();
+        ScoreLvP2Anim.Append(ScoreP2LvDeath.GetComponent<RectTransform>().DOLocalMoveY(0, 0.25f));
 
         yield return new WaitForSeconds(0.15f);
 
@@ -205,18 +203,14 @@ public class Scoring : MonoBehaviour
         ScoreAdingDeathP2.Play();
 
         ScoreP1LvDeath.SetActive(false);
-        DG.Tweening.Sequence ScTot1 = DOTween.Sequence();
-        DG.Tweening.Tween ScTot2 = ScoreTotP1Death.DOScale(new Vector2(0.5f, 0.5f), 0.1f);
-        ScTot1.Append(ScTot2);
-        DG.Tweening.Tween ScTot3 = ScoreTotP1Death.DOScale(new Vector2(0.4f, 0.4f), 0.1f);
-        ScTot1.Append(ScTot3);
+        Sequence ScoreTotP1Anim = DOTween.Sequence();
+        ScoreTotP1Anim.Append(ScoreTotP1Death.DOScale(new Vector2(0.5f, 0.5f), 0.1f));
+        ScoreTotP1Anim.Append(ScoreTotP1Death.DOScale(new Vector2(0.4f, 0.4f), 0.1f));
 
         ScoreP2LvDeath.SetActive(false);
-        DG.Tweening.Sequence ScTot4 = DOTween.Sequence();
-        DG.Tweening.Tween ScTot5 = ScoreTotP2Death.DOScale(new Vector2(0.5f, 0.5f), 0.1f);
-        ScTot4.Append(ScTot5);
-        DG.Tweening.Tween ScTot6 = ScoreTotP2Death.DOScale(new Vector2(0.4f, 0.4f), 0.1f);
-        ScTot4.Append(ScTot6);
+        Sequence ScoreTotP2Anim = DOTween.Sequence();
+        ScoreTotP2Anim.Append(ScoreTotP2Death.DOScale(new Vector2(0.5f, 0.5f), 0.1f));
+        ScoreTotP2Anim.Append(ScoreTotP2Death.DOScale(new Vector2(0.4f, 0.4f), 0.1f));
 
         yield return new WaitForSeconds(0.075f);
         // Totals already include this level's points, since CubeScript adds each hit to both the
@@ -237,13 +231,11 @@ public class Scoring : MonoBehaviour
 
         EndOrDeath = false;
         yield return new WaitForSeconds(0.25f);
-        DG.Tweening.Sequence MenuAnim = DOTween.Sequence();
-        DG.Tweening.Tween Grow = ScoreP1LvEnd.GetComponent<RectTransform>().DOLocalMoveY(0, 0.25f);
-        MenuAnim.Append(Grow);
+        Sequence ScoreLvP1Anim = DOTween.Sequence();
+        ScoreLvP1Anim.Append(ScoreP1LvEnd.GetComponent<RectTransform>().DOLocalMoveY(0, 0.25f));
 
-        DG.Tweening.Sequence MenuAnim1 = DOTween.Sequence();
-        DG.Tweening.Tween Grow1 = ScoreP2LvEnd.GetComponent<RectTransform>().DOLocalMoveY(0, 0.25f);
-        MenuAnim1.Append(Grow1);
+        Sequence ScoreLvP2Anim = DOTween.Sequence();
+        ScoreLvP2Anim.Append(ScoreP2LvEnd.GetComponent<RectTransform>().DOLocalMoveY(0, 0.25f));
 
         yield return new WaitForSeconds(0.15f);
 
@@ -252,18 +244,14 @@ public class Scoring : MonoBehaviour
 
         ScoreP1LvEnd.SetActive(false);
 
-        DG.Tweening.Sequence ScTot1 = DOTween.Sequence();
-        DG.Tweening.Tween ScTot2 = ScoreTotP1End.DOScale(new Vector2(0.45f, 0.45f), 0.1f);
-        ScTot1.Append(ScTot2);
-        DG.Tweening.Tween ScTot3 = ScoreTotP1End.DOScale(new Vector2(0.4f, 0.4f), 0.1f);
-        ScTot1.Append(ScTot3);
+        Sequence ScoreTotP1Anim = DOTween.Sequence();
+        ScoreTotP1Anim.Append(ScoreTotP1End.DOScale(new Vector2(0.45f, 0.45f), 0.1f));
+        ScoreTotP1Anim.Append(ScoreTotP1End.DOScale(new Vector2(0.4f, 0.4f), 0.1f));
 
         ScoreP2LvEnd.SetActive(false);
-        DG.Tweening.Sequence ScTot4 = DOTween.Sequence();
-        DG.Tweening.Tween ScTot5 = ScoreTotP2End.DOScale(new Vector2(0.45f, 0.45f), 0.1f);
-        ScTot4.Append(ScTot5);
-        DG.Tweening.Tween ScTot6 = ScoreTotP2End.DOScale(new Vector2(0.4f, 0.4f), 0.1f);
-        ScTot4.Append(ScTot6);
+        Sequence ScoreTotP2Anim = DOTween.Sequence();
+        ScoreTotP2Anim.Append(ScoreTotP2End.DOScale(new Vector2(0.45f, 0.45f), 0.1f));
+        ScoreTotP2Anim.Append(ScoreTotP2End.DOScale(new Vector2(0.4f, 0.4f), 0.1f));
 
         yield return new WaitForSeconds(0.075f);
         ScorePlayer1TotalEnd.text = "P1 : " + PlayerPrefs.GetInt("ScorePlayer1");
