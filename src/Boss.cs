@@ -77,7 +77,7 @@ public class Boss : MonoBehaviour
     [Header("Gizmos")]
     public Color GizmosColor;
     public float A;
-    float B = 3f;
+    float ReturnDelay = 3f;
 
     void Start()
     {
@@ -164,11 +164,11 @@ public class Boss : MonoBehaviour
             }
         }
 
-        // After a knock-back, A counts up to B (3 s) before the boss returns to the arena.
+        // After a knock-back, A counts up to ReturnDelay (3 s) before the boss returns to the arena.
         if (RetFight == true)
         {
             A += Time.deltaTime;
-            if (B <= A)
+            if (ReturnDelay <= A)
             {
                 RetFight = false;
                 ReturntoFight();

@@ -232,25 +232,25 @@ public class Ennemy : MonoBehaviour
     {
         // A roll of 0 to 99. Life drops on 1 to 4, shield on 5 to 9, double shot on 10 to 12,
         // triple shot on 13 and 14; anything else gives no drop.
-        int Random = UnityEngine.Random.Range(0, 100);
+        int Roll = Random.Range(0, 100);
         // % Chance d'avoir un Drop
         // Si valeur entre 0 et 4 instant Item vie si le Player en posséde pas déja 3
-        if (Random > 0 && Random < 5 && PlayerPrefs.GetInt("PlayersLife") < 3 && PlayerPrefs.GetInt("PlayersLife") > 0)
+        if (Roll > 0 && Roll < 5 && PlayerPrefs.GetInt("PlayersLife") < 3 && PlayerPrefs.GetInt("PlayersLife") > 0)
         {
             Instantiate(ItemLife, transform.position, Quaternion.identity);
         }
         // Si valeur entre 5 et 9 instant Item Shield
-        if (Random >= 5 && Random <= 9)
+        if (Roll >= 5 && Roll <= 9)
         {
             Instantiate(ItemShield, transform.position, Quaternion.identity);
         }
         // Si valeur entre 10 et 12 instant Item doublePower
-        if (Random > 9 && Random <= 12)
+        if (Roll > 9 && Roll <= 12)
         {
             Instantiate(ItemDoubleShoot, transform.position, Quaternion.identity);
         }
         // Si valeur entre 13 et 15 instant Item triplePower
-        if (Random > 12 && Random < 15)
+        if (Roll > 12 && Roll < 15)
         {
             Instantiate(ItemTripleShoot, transform.position, Quaternion.identity);
         }

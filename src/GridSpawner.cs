@@ -52,7 +52,7 @@ public class GridSpawner : MonoBehaviour
     {
         yield return new WaitForSeconds(2);
         // On copie combien de boucle on a effectué pour attribuer une unité à chaque ennemi
-        int Unity = 0;
+        int CellNumber = 0;
         // On va boucler tous l'axe x 
         for (int i = 0; i < xCount; ++i)
         {
@@ -62,8 +62,8 @@ public class GridSpawner : MonoBehaviour
             {
                 // The index is raised before the check, so grid cells are numbered from 1 to
                 // xCount*yCount.
-                Unity ++;
-                if(WhoInstantiate.Contains(Unity))
+                CellNumber ++;
+                if(WhoInstantiate.Contains(CellNumber))
                 {
                     // Sur l'axe x 
                     float x = xSpacing * i + transform.position.x;

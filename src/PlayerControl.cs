@@ -356,7 +356,7 @@ public class PlayerControl : MonoBehaviour
 
         }
 
-        float DirectionDeplacement = Input.GetAxis(Drag);
+        float DragDirection = Input.GetAxis(Drag);
 
         if (Chargement != null && CanDrag == true) 
         {
@@ -365,9 +365,9 @@ public class PlayerControl : MonoBehaviour
             {
                 // Player 1 can only pull the cargo toward negative x. A positive axis leaves the
                 // cargo where it is.
-                if (DirectionDeplacement <= 0) 
+                if (DragDirection <= 0) 
                 {
-                    Vector3 DirectionChargement = new Vector3(DirectionDeplacement * 1, 0f, 0f);
+                    Vector3 DirectionChargement = new Vector3(DragDirection * 1, 0f, 0f);
                     DirectionChargement *= SpeedChargement * Time.deltaTime;
 
                     ChargementPosition = Chargement.transform.position;
@@ -385,9 +385,9 @@ public class PlayerControl : MonoBehaviour
             else 
             {
                 // Player 2 can only pull the cargo toward positive x, which mirrors Player 1.
-                if (DirectionDeplacement >= 0)
+                if (DragDirection >= 0)
                 {
-                    Vector3 DirectionChargement = new Vector3(DirectionDeplacement * 1, 0f, 0f);
+                    Vector3 DirectionChargement = new Vector3(DragDirection * 1, 0f, 0f);
                     DirectionChargement *= SpeedChargement * Time.deltaTime;
 
                     ChargementPosition = Chargement.transform.position;
